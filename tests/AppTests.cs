@@ -72,7 +72,7 @@ public class AppTests
     }
 
     [Fact]
-    public void NetworkFailureKeepsOverlayWithMessage()
+    public void NetworkFailureShowsMessageAndFreesThePage()
     {
         var closed = new TcpListener(IPAddress.Loopback, 0);
         closed.Start();
@@ -81,7 +81,8 @@ public class AppTests
         var page = StartOnMainPage();
         Program.Enter(page, "13800138000");
         page.Dispatcher.RunNext();
-        Assert.Equal("网络连接失败,请检查网络连接. . .", Find<TextBlock>(page, "tbloading").Text);
-        Assert.Equal(Visibility.Visible, Find<UIElement>(page, "progressOverlay").Visibility);
+        Assert.Equal("网络连接失败,请检查网络连接. . .", Find<TextBlock>(page, "TbMessage").Text);
+        Assert.Equal(Visibility.Collapsed, Find<UIElement>(page, "progressOverlay").Visibility);
+        Assert.Equal(Visibility.Collapsed, Find<ProgressBar>(page, "progressBar1").Visibility);
     }
 }

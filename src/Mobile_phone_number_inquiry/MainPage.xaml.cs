@@ -51,7 +51,8 @@ namespace Mobile_phone_number_inquiry
                 HttpWebRequest theRequest = (HttpWebRequest)result.AsyncState;
                 // EndGetResponse throws on network or HTTP failure, which sends control to the
                 // catch below.
-                StreamReader sr = new StreamReader(theRequest.EndGetResponse(result).GetResponseStream());
+                using var response = theRequest.EndGetResponse(result);
+                using StreamReader sr = new StreamReader(response.GetResponseStream());
                 var data = sr.ReadToEnd();
                 // Controls may only be changed on the UI thread, so the result is marshalled
                 // through the Dispatcher.
@@ -72,9 +73,13 @@ namespace Mobile_phone_number_inquiry
             {
                 Dispatcher.BeginInvoke(() =>
                 {
-                    // On failure the overlay stays visible and only its text changes, so the page
-                    // stays covered after an error.
-                    tbloading.Text = "网络连接失败,请检查网络连接. . .";
+                    // On failure the message shows in TbMessage and the overlay comes down, so the
+                    // query can be tried again.
+                    TbMessage.Text = "网络连接失败,请检查网络连接. . .";
+                    progressBar1.Visibility = Visibility.Collapsed;
+                    progressBar1.IsIndeterminate = false;
+                    progressOverlay.Visibility = Visibility.Collapsed;
+                    tbloading.Visibility = System.Windows.Visibility.Collapsed;
                 });
             }
 
