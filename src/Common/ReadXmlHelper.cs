@@ -27,12 +27,11 @@ namespace Common
                 //while循环完成xml树的遍历  
                 while (xr.Read())
                 {
-                    XmlNodeType nType = xr.NodeType;
-                    if (nType == XmlNodeType.Text)
+                    if (xr.NodeType == XmlNodeType.Text)
                     {
                         // Text nodes are joined with no separator, so adjacent values run
                         // together.
-                        dataString.Append(xr.Value); ;
+                        dataString.Append(xr.Value);
                     }
                 }
             }
@@ -48,12 +47,11 @@ namespace Common
                 //while循环完成xml树的遍历  
                 while (xr.Read())
                 {
-                    XmlNodeType nType = xr.NodeType;
-                    if (nType == XmlNodeType.Text)
+                    if (xr.NodeType == XmlNodeType.Text)
                     {
                         // Each text node is followed by '#', so the result always ends in '#' and
                         // Split gives an empty last item.
-                        dataString.Append(xr.Value + "#"); ;
+                        dataString.Append(xr.Value + "#");
                     }
                 }
             }
@@ -75,9 +73,9 @@ namespace Common
             // returned unlabelled.
             if (mg.Length > 5)
             {
-                mg[0] = "始发站：" + mg[0].ToString();
-                mg[1] = "发车时间：" + mg[1].ToString();
-                mg[2] = "公里数：" + mg[2].ToString();
+                mg[0] = "始发站：" + mg[0];
+                mg[1] = "发车时间：" + mg[1];
+                mg[2] = "公里数：" + mg[2];
                 // Labels the last three fields before the final one as terminus, arrival time and
                 // distance.
                 mg[mg.Length - 4] = "终点站：" + mg[mg.Length - 4];
@@ -90,10 +88,10 @@ namespace Common
                 for (int i = 0; i < (mg.Length - 7) / 4; i++)
                 {
 
-                    mg[j] = "站点：" + mg[j].ToString();
-                    mg[j + 1] = "到站时间：" + mg[j + 1].ToString();
-                    mg[j + 2] = "发车时间：" + mg[j + 2].ToString();
-                    mg[j + 3] = "公里数：" + mg[j + 3].ToString();
+                    mg[j] = "站点：" + mg[j];
+                    mg[j + 1] = "到站时间：" + mg[j + 1];
+                    mg[j + 2] = "发车时间：" + mg[j + 2];
+                    mg[j + 3] = "公里数：" + mg[j + 3];
                     j = j + 4;
                 }
             }
@@ -103,7 +101,7 @@ namespace Common
             for (int i = 0; i < mg.Length; i++)
             {
 
-                data.Add(mg[i].ToString());
+                data.Add(mg[i]);
 
             }
             return data;
@@ -126,7 +124,7 @@ namespace Common
                 // text before its first space.
                 if (i % 2 == 1)
                 {
-                    var v = mg[i].ToString().Split(' ');
+                    var v = mg[i].Split(' ');
                     data.Add(v[0]);
                 }
             }
@@ -143,8 +141,7 @@ namespace Common
         {
             var message = ReadXml(xml).Replace("<span class=H>", null)
                 .Replace("</span>", null);
-            var mg = message.Split('#');
-            return mg;
+            return message.Split('#');
         }
         /// <summary>
         /// 获取节目列表
@@ -163,7 +160,7 @@ namespace Common
             {
                 if (mg[i] != "")
                 {
-                    var ms = mg[i].ToString().Split('@');
+                    var ms = mg[i].Split('@');
                     // Needs at least 7 '@' parts in each entry. Fewer parts throw
                     // IndexOutOfRangeException.
                     data.Add(ms[0] + Environment.NewLine + ms[3] + Environment.NewLine + ms[6] +
@@ -190,13 +187,13 @@ namespace Common
             {
                 for (int i = 0; i < mg.Length - 1; i++)
                 {
-                    var v = mg[i].ToString().Split('@');
+                    var v = mg[i].Split('@');
                     data.Add(v[0], v[1]);
                 }
             }
             else
             {
-                var v = mg[0].ToString().Split('@');
+                var v = mg[0].Split('@');
                 // A lone value with no '@' is stored under the key "0".
                 if (v.Length == 1)
                 {
