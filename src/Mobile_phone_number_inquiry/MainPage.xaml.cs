@@ -28,7 +28,7 @@ namespace Mobile_phone_number_inquiry
                 progressBar1.Visibility = Visibility.Visible;
                 progressBar1.IsIndeterminate = true;
                 progressOverlay.Visibility = Visibility.Visible;
-                tbloading.Visibility = System.Windows.Visibility.Visible;
+                tbloading.Visibility = Visibility.Visible;
                 // The number goes into the query string as typed, without escaping; userID is left
                 // empty.
                 var url = "http://www.webxml.com.cn/WebServices/MobileCodeWS.asmx/getMobileCodeInfo?mobileCode=" +
@@ -36,7 +36,7 @@ namespace Mobile_phone_number_inquiry
                 HttpWebRequest theRequest = (HttpWebRequest)WebRequest.Create(new Uri(url));
                 // The callback runs on a background thread, so it must not touch controls
                 // directly.
-                theRequest.BeginGetResponse(WebResponseCallbackone, theRequest);
+                theRequest.BeginGetResponse(WebResponseCallback, theRequest);
             }
             else if (phonenumber.Length!=11)
             {
@@ -44,7 +44,7 @@ namespace Mobile_phone_number_inquiry
                 MessageBox.Show("手机号码格式不正确. . .", "提示", MessageBoxButton.OK);
             }
         }
-        void WebResponseCallbackone(IAsyncResult result)
+        void WebResponseCallback(IAsyncResult result)
         {
             try
             {
@@ -56,7 +56,7 @@ namespace Mobile_phone_number_inquiry
                 var data = sr.ReadToEnd();
                 // Controls may only be changed on the UI thread, so the result is marshalled
                 // through the Dispatcher.
-                Dispatcher.BeginInvoke(new Action(() =>
+                Dispatcher.BeginInvoke(() =>
                 {
                     // Only the text nodes of the reply are kept; the span tags are removed as
                     // literal text after parsing.
@@ -66,8 +66,8 @@ namespace Mobile_phone_number_inquiry
                     progressBar1.Visibility = Visibility.Collapsed;
                     progressBar1.IsIndeterminate = false;
                     progressOverlay.Visibility = Visibility.Collapsed;
-                    tbloading.Visibility = System.Windows.Visibility.Collapsed;
-                }));
+                    tbloading.Visibility = Visibility.Collapsed;
+                });
             }
             catch
             {
@@ -79,7 +79,7 @@ namespace Mobile_phone_number_inquiry
                     progressBar1.Visibility = Visibility.Collapsed;
                     progressBar1.IsIndeterminate = false;
                     progressOverlay.Visibility = Visibility.Collapsed;
-                    tbloading.Visibility = System.Windows.Visibility.Collapsed;
+                    tbloading.Visibility = Visibility.Collapsed;
                 });
             }
 
