@@ -39,8 +39,7 @@ namespace PhoneHost
                 Enter(page, line);
                 if (overlay.Visibility == Visibility.Visible)
                     page.Dispatcher.RunNext();
-                var shown = overlay.Visibility == Visibility.Visible ? "tbloading" : "TbMessage";
-                Console.WriteLine(((TextBlock)page.FindName(shown)).Text);
+                Console.WriteLine(((TextBlock)page.FindName("TbMessage")).Text);
             }
             PhoneApplicationService.Current.RaiseClosing();
         }
